@@ -1,0 +1,44 @@
+namespace Tordadex.Common.Logging
+{
+using System;
+using System.IO;
+
+/// <summary>
+/// Configure log files
+/// </summary>
+public static class LogConfig
+{
+    private static string pathToLogFile;
+
+    static LogConfig()
+    {
+        pathToLogFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor", "logs");
+        
+        if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor")))
+        {
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor"));
+        }
+
+        if (!Directory.Exists(LogConfig.PathToLog))
+        {
+            Directory.CreateDirectory(pathToLogFile);
+        }
+    }
+    
+    /// <summary>
+    /// Gets or Sets path to log file
+    /// </summary>
+    public static string PathToLog
+    {
+        get
+        { 
+            return pathToLogFile;           
+        }
+        
+        set
+        {
+            pathToLogFile = value;
+        }
+    }
+}
+}
