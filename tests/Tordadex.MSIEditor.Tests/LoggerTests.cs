@@ -1,6 +1,7 @@
 namespace Tordadex.Common.Logging.Tests
 {
     using System;
+    using System.Diagnostics;
     using System.Globalization;
     using System.IO;
     using Xunit;
@@ -60,6 +61,37 @@ namespace Tordadex.Common.Logging.Tests
             string log = ReadLog();
             Assert.DoesNotContain("debug failure", log);
             Assert.Contains("ERROR operation failed" + Environment.NewLine + "System.InvalidOperationException: boom", log);
+        }
+
+        [Fact]
+        public void FailedStartIsReportedToTheEventLogAndDoesNotCrashTheCaller()
+        {
+            string profile = Path.GetTempFileName();
+            string eventLog = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+            Assert.Equal(0, RunExampleWithProfileAndEventLog(profile, eventLog));
+            Assert.Contains("Failed to initialize logger", File.ReadAllText(Path.Combine(eventLog, "Msi Editor", "1.log")));
+
+            // The event source cannot be registered under a file, as for a user without the rights to register it
+            Assert.Equal(0, RunExampleWithProfileAndEventLog(profile, Path.Combine(profile, "eventlog")));
+        }
+
+        /// <summary>
+        /// Runs the example without arguments, so its first Log call starts the logger in a profile that cannot hold the log folder
+        /// </summary>
+        /// <param name="profile">The user profile, a file here</param>
+        /// <param name="eventLog">The folder of Mono's local event log</param>
+        /// <returns>The example's exit code</returns>
+        private static int RunExampleWithProfileAndEventLog(string profile, string eventLog)
+        {
+            var startInfo = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LoggingExample.exe")) { UseShellExecute = false };
+            startInfo.EnvironmentVariables["HOME"] = profile;
+            startInfo.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
+            using (var process = Process.Start(startInfo))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
         }
 
         /// <summary>

@@ -96,8 +96,15 @@ namespace Tordadex.Common.Logging
             }
             catch (Exception)
             {
-                var eventLog = new EventLog(EventLogSourceName) { Source = EventLogSourceName };
-                eventLog.WriteEntry("Failed to initialize logger", EventLogEntryType.Error, 1000);
+                try
+                {
+                    var eventLog = new EventLog(EventLogSourceName) { Source = EventLogSourceName };
+                    eventLog.WriteEntry("Failed to initialize logger", EventLogEntryType.Error, 1000);
+                }
+                catch (Exception)
+                {
+                    // Without the rights to register the event source, the report is dropped and Log calls do nothing
+                }
             }
         }
 
