@@ -8,11 +8,11 @@ using System.IO;
 /// </summary>
 public static class LogConfig
 {
-    private static string pathToLogFile;
+    private static string pathToLog;
 
     static LogConfig()
     {
-        pathToLogFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor", "logs");
+        pathToLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor", "logs");
         
         if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MSI Editor")))
         {
@@ -21,23 +21,23 @@ public static class LogConfig
 
         if (!Directory.Exists(LogConfig.PathToLog))
         {
-            Directory.CreateDirectory(pathToLogFile);
+            Directory.CreateDirectory(pathToLog);
         }
     }
     
     /// <summary>
-    /// Gets or Sets path to log file
+    /// Gets or Sets path to log folder
     /// </summary>
     public static string PathToLog
     {
         get
         { 
-            return pathToLogFile;           
+            return pathToLog;           
         }
         
         set
         {
-            pathToLogFile = value;
+            pathToLog = value;
         }
     }
 }
