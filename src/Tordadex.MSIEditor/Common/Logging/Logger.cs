@@ -84,9 +84,9 @@ namespace Tordadex.Common.Logging
         {
             try
             {
-                log4net.GlobalContext.Properties["PathToLog"] = LogConfig.PathToLog;
+                GlobalContext.Properties["PathToLog"] = LogConfig.PathToLog;
                 XmlConfigurator.Configure();
-              LoggerInstance = LogManager.GetLogger("msiEditor");
+                LoggerInstance = LogManager.GetLogger("msiEditor");
 
                 IsDebugEnabled = LoggerInstance.IsDebugEnabled;
                 IsInfoEnabled = LoggerInstance.IsInfoEnabled;
